@@ -12,6 +12,11 @@ namespace Rhino.Runtime
 {
     public class PythonScript
     {
+        /// <summary>
+        /// Collects what a script prints, for Execute to hand on to the command line.
+        /// </summary>
+        internal static readonly MemoryStream Output = new MemoryStream();
+
         private static readonly ScriptEngine engine = CreateEngine();
         private static readonly ScriptScope scriptcontext = Python.CreateModule(engine, "scriptcontext");
 
@@ -23,7 +28,7 @@ namespace Rhino.Runtime
         private static ScriptEngine CreateEngine()
         {
             var runtime = Python.CreateRuntime();
-            runtime.IO.SetOutput(Stream.Null, Encoding.UTF8);
+            runtime.IO.SetOutput(Output, Encoding.UTF8);
             return Python.GetEngine(runtime);
         }
 
@@ -69,10 +74,9 @@ namespace Rhino.Runtime
 
         public void Execute(PythonScript scope)
         {
-            var output = new MemoryStream();
-            code.Engine.Runtime.IO.SetOutput(output, Encoding.UTF8);
             code.Execute(scope.Scope);
-            Console.Out.Write(Encoding.UTF8.GetString(output.ToArray()));
+            Console.Out.Write(Encoding.UTF8.GetString(PythonScript.Output.ToArray()));
+            PythonScript.Output.SetLength(0);
         }
     }
 }

@@ -8,4 +8,4 @@ using Rhino.PlugIns;
 PlugIn.LoadPlugIn(Path.Combine(AppContext.BaseDirectory, "Grasshopper.dll"));
 PlugIn.LoadPlugIn(Path.Combine(AppContext.BaseDirectory, "SolsaNor.dll"));
 foreach (string command in args)
-    Console.WriteLine("{0}: {1}", command, RhinoApp.RunScript(command, false) ? "succeeded" : "failed");
+    Console.WriteLine("{0}: {1}", command, RhinoApp.RunScript(command) ? "succeeded" : "failed");

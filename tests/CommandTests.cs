@@ -48,7 +48,7 @@ namespace SolsaNor.Tests
             for (int run = 0; run < 2; run++)
             {
                 bool succeeded = false;
-                string output = Capture(() => succeeded = RhinoApp.RunScript(command, false));
+                string output = Capture(() => succeeded = RhinoApp.RunScript(command));
                 Assert.True(succeeded, command);
                 Assert.Equal(line + Environment.NewLine, output);
             }

@@ -30,10 +30,8 @@ namespace Rhino
         /// <summary>
         /// Runs the loaded command of this English name against the active document; true when it succeeds.
         /// </summary>
-        public static bool RunScript(string script, bool echo)
+        public static bool RunScript(string script)
         {
-            if (echo)
-                WriteLine(script);
             var command = PlugIn.Loaded.SelectMany(p => p.Commands).FirstOrDefault(c => c.EnglishName == script);
             return command != null && command.Run(RhinoDoc.ActiveDoc, RunMode.Scripted) == Result.Success;
         }

@@ -31,9 +31,7 @@ namespace SolsaNor
         protected override LoadReturnCode OnLoad(ref string errorMessage)
         {
             LoadReturnCode rc = base.OnLoad(ref errorMessage);
-            string message = "SolsaNor";
-            if (!string.IsNullOrWhiteSpace(message))
-                RhinoApp.WriteLine(message);
+            RhinoApp.WriteLine("SolsaNor");
 
             return rc;
         }
